@@ -120,9 +120,8 @@ public class CivilCarsController : MonoBehaviour
         int modelToSpawn = 0;
         for (int i = 0; i < maxCarsToSpawn; i++)
         {
-            // Cycles through the available models once i passes the number of tagged models. If
-            // maxCarsToSpawn exceeds twice that number, modelToSpawn would run past the array.
-            if (i > carsToSpawn.Length - 1 && modelToSpawn == i)
+            // Cycles through the available models, back to the first after the last.
+            if (modelToSpawn > carsToSpawn.Length - 1)
             {
                 modelToSpawn = 0;
             }
