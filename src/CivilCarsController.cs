@@ -97,8 +97,7 @@ public class CivilCarsController : MonoBehaviour
 
     public float GetLaneSpeed(int lane)
     {
-        // lane is 1-based here, while Update indexes lanesSpeeds with the 0-based stored lane.
-        return lanesSpeeds[lane - 1];
+        return lanesSpeeds[lane];
     }
 
     #region Private Methods

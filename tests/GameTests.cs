@@ -122,6 +122,16 @@ public class GameTests
     }
 
     [Fact]
+    public void GetLaneSpeedGivesEachLaneItsSpeed()
+    {
+        CivilCarsController traffic = Scene().civilCarsCtrl;
+        for (int lane = 0; lane < 6; lane++)
+        {
+            Assert.Equal(traffic.lanesSpeeds[lane], traffic.GetLaneSpeed(lane));
+        }
+    }
+
+    [Fact]
     public void QualitySetsDetailAndLightProbesAndCarsPlayTheirEngines()
     {
         Scene(low: true);
