@@ -131,12 +131,12 @@ public class ChallengesManager
         {
             int level = 1;
             List<IChallenge> levelList = GetLevelFreeChallenges(level);
-            // Moves up to the first level that has a free challenge. It stops before the last
+            // Moves up to the first level that has a free challenge. It stops after the last
             // level, so levelList may still be empty, and the next loop then adds nothing.
             while (levelList.Count == 0)
             {
                 level++;
-                if (level >= STRChallenges.challengeLevel.Length - 1)
+                if (level > STRChallenges.challengeLevel.Length - 1)
                 {
                     break;
                 }
@@ -144,7 +144,7 @@ public class ChallengesManager
             }
             // Takes challenges at random from the current level and moves to the next level when
             // this one runs out. NewChallenges records the index within the level list, not the
-            // challenge ID.
+            // challenge ID. After the last level the draw stops.
             while (n > 0 && level < STRChallenges.challengeLevel.Length)
             {
                 if (levelList.Count <= 0)
@@ -159,7 +159,7 @@ public class ChallengesManager
 
                 levelList.RemoveAt(index);
 
-                if (levelList.Count == 0)
+                if (levelList.Count == 0 && level < STRChallenges.challengeLevel.Length - 1)
                 {
                     level++;
                     levelList = GetLevelFreeChallenges(level);
@@ -209,11 +209,11 @@ public class ChallengesManager
         {
             if (!activeChallanges[i].Status)
             {
-                // CheckConditions is called only for its side effect of marking the challenge
-                // finished; no win is shown here. RefreshChallenges then replaces the finished
-                // ones.
+                // A challenge met at the end of the run is shown and awarded; RefreshChallenges
+                // then replaces the finished ones.
                 if (activeChallanges[i].CheckConditions())
                 {
+                    ShowChallengeWin(activeChallanges[i]);
                 }
             }
         }

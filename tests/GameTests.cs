@@ -220,6 +220,45 @@ public class GameTests
     }
 
     [Fact]
+    public void EndRunAwardsChallengeMetAtTheEndAndMarksItsReplacement()
+    {
+        SceneController scene = Scene();
+        FinishBetweenInRun finish = new FinishBetweenInRun(50, 500, 600);
+        manager.activeChallanges[0] = finish;
+        scene.runStats.distance = 550f;
+        Host.Play(1f / 60f);
+        Assert.False(finish.Status);
+        scene.EndRun();
+        Assert.Same(finish, MenuController.Instance.challengeCompleted.challenge);
+        Assert.Equal(scene.carCtrl.Coins + 50, DataFile.instance.TotalCoins);
+        Assert.DoesNotContain(finish, manager.activeChallanges);
+        Assert.Equal(new[] { false, false, true }, MenuController.Instance.challenges.isNew);
+    }
+
+    [Fact]
+    public void DrawReachesTheLastLevelAndStopsAfterIt()
+    {
+        Scene();
+        int last = STRChallenges.challengeLevel[15];
+        List<IChallenge> active = manager.activeChallanges;
+        for (int draw = 0; draw < 100 && !active.Any(c => c.ID == last); draw++)
+        {
+            active.ForEach(c => ((Challenge)c).SetFinished());
+            manager.CheckChallengesFinish();
+        }
+        IChallenge lastOne = active.Single(c => c.ID == last);
+        active.Remove(lastOne);
+        active.ForEach(c => ((Challenge)c).SetFinished());
+        manager.CheckChallengesFinish();
+        Assert.Equal(new[] { lastOne }, active);
+
+        ((Challenge)lastOne).SetFinished();
+        manager.CheckChallengesFinish();
+        Assert.Empty(active);
+        Assert.All(new[] { 1, 2, 3 }, slot => Assert.Equal(-1, DataFile.instance.LoadIntValue("Challenge" + slot)));
+    }
+
+    [Fact]
     public void ShopChallengeIsAwardedAndReplacedWhileAlive()
     {
         SceneController scene = Scene();
