@@ -72,7 +72,7 @@ public class CivilCarsController : MonoBehaviour
 
     public void Restart()
     {
-        StopSpawn();
+        StartCoroutine(StopSpawn());
         // The i--, i++ pair leaves i at 0, so the first car is removed on every pass until the
         // list is empty.
         for (int i = 0; i < civilCars.Count; i--, i++)
