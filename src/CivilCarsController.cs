@@ -73,12 +73,13 @@ public class CivilCarsController : MonoBehaviour
     public void Restart()
     {
         StartCoroutine(StopSpawn());
-        // The i--, i++ pair leaves i at 0, so the first car is removed on every pass until the
+        // i-- revisits the shifted index, so the first car is removed on every pass until the
         // list is empty.
-        for (int i = 0; i < civilCars.Count; i--, i++)
+        for (int i = 0; i < civilCars.Count; i++)
         {
             DeleteCarNow(civilCars[i]);
             RemoveFromLists(i);
+            i--;
         }
 
         //Reset spawn variables.
