@@ -396,11 +396,11 @@ public class CivilCarsController : MonoBehaviour
     /// <param name="traffic">The car to be destroyed.</param>
     public void CrashCar(GameObject traffic)
     {
-        int num = this.civilCars.IndexOf(traffic);
-        if (num >= 0 && num < this.carStatus.Count)
+        int index = this.civilCars.IndexOf(traffic);
+        if (index >= 0 && index < this.carStatus.Count)
         {
             // A crashed car stays in the lists but stops being moved by Update.
-            this.carStatus[num] = false;
+            this.carStatus[index] = false;
         }
         this.StartCoroutine(this.DisableRigidbody(traffic));
     }
